@@ -1,4 +1,4 @@
-// Plays the engine's part: loads scenes, builds objects, sends them messages.
+// Plays the engine's part: builds scenes and sends their objects messages.
 using System;
 using Fungus;
 using UnityEngine;

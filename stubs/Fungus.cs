@@ -1,4 +1,4 @@
-// A plain stand-in for Fungus: flowcharts keep boolean variables and log messages; no blocks run.
+// A plain stand-in for Fungus: flowcharts log their messages and run no blocks.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -22,10 +22,9 @@ public class GameObject : Object
 
     public Component AddComponent(Type type)
     {
-        var component = (Component)Activator.CreateInstance(type);
-        component.gameObject = this;
-        components.Add(component);
-        return component;
+        components.Add((Component)Activator.CreateInstance(type));
+        components[^1].gameObject = this;
+        return components[^1];
     }
 
     public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
@@ -50,7 +49,7 @@ public class Component : Object
 
 public class MonoBehaviour : Component;
 
-// Only the turn about the vertical axis, in degrees.
+// Just the yaw, in degrees.
 public record struct Quaternion(float y)
 {
     public static Quaternion identity => default;
@@ -87,7 +86,7 @@ public record struct Vector3(float x, float y, float z)
 
 public record struct Color(float r, float g, float b, float a = 1)
 {
-    public static Color clear => new(0, 0, 0, 0);
+    public static Color clear => default;
 }
 
 public class Renderer : Component
@@ -103,7 +102,7 @@ public class Material
     public void EnableKeyword(string keyword) => keywords.Add(keyword);
     public bool IsKeywordEnabled(string keyword) => keywords.Contains(keyword);
     public void SetColor(string name, Color color) => colors[name] = color;
-    public Color GetColor(string name) => colors.GetValueOrDefault(name, Color.clear);
+    public Color GetColor(string name) => colors.GetValueOrDefault(name);
 }
 
 public class CharacterController : Component

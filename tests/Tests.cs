@@ -1,6 +1,6 @@
 using Fungus;
 using UnityEngine;
-using UnityEngine.SceneManagement;
+using static UnityEngine.SceneManagement.SceneManager;
 using Xunit;
 
 public class Tests
@@ -18,7 +18,7 @@ public class Tests
 
     GameObject Player(string scene)
     {
-        SceneManager.LoadScene(scene);
+        LoadScene(scene);
         var player = new GameObject();
         player.AddComponent<CharacterController>();
         var controller = player.AddComponent<PlayerController>();
@@ -68,6 +68,8 @@ public class Tests
         PlayerPrefs.SetString("_lastScene", "Convenience Store");
         var door = Player("Town").transform;
         Assert.Equal((new Vector3(0, 2.2f, 25), 180f), (door.position, door.rotation.y));
+        PlayerPrefs.SetString("_lastScene", "Moon");
+        Assert.Equal(new Vector3(), Player("Town").transform.position);
     }
 
     [Fact]
@@ -87,10 +89,10 @@ public class Tests
         var player = Player("Cafe");
         foreach (bool anyKey in new[] { false, true, false })
         {
-            Assert.Equal("Cafe", SceneManager.GetActiveScene().name);
+            Assert.Equal("Cafe", GetActiveScene().name);
             (Input.anyKey, Time.deltaTime) = (anyKey, 60);
             player.SendMessage("Update");
         }
-        Assert.Equal("Title", SceneManager.GetActiveScene().name);
+        Assert.Equal("Title", GetActiveScene().name);
     }
 }
