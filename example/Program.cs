@@ -1,5 +1,4 @@
 // Plays the engine's part: builds scenes and sends their objects messages.
-using System;
 using Fungus;
 using UnityEngine;
 using UnityEngine.SceneManagement;

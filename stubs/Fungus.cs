@@ -1,6 +1,4 @@
 // A plain stand-in for Fungus: flowcharts log their messages and run no blocks.
-using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 namespace Fungus;

@@ -1,7 +1,4 @@
 // A plain stand-in for Unity: no rendering, physics or devices; example/ and tests/ play the engine.
-using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using UnityEngine.SceneManagement;
 
