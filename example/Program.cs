@@ -10,7 +10,7 @@ GameObject Player(string scene)
     var player = new GameObject();
     player.AddComponent<CharacterController>();
     var controller = player.AddComponent<PlayerController>();
-    (controller.speed, controller.rotateSpeed, controller.flowchart) = (2, 3, flowchart);
+    (controller.speed, controller.rotateSpeed, controller.flowchart) = (2, 180, flowchart);
     player.SendMessage("Start");
     return player;
 }

@@ -90,7 +90,7 @@ public class PlayerController : MonoBehaviour
         if (flowchart && !flowchart.GetBooleanVariable("disableClicks"))
         {
             CharacterController controller = GetComponent<CharacterController>();
-            transform.Rotate(0.0f, Input.GetAxis("Horizontal") * rotateSpeed, 0.0f);
+            transform.Rotate(0.0f, Input.GetAxis("Horizontal") * rotateSpeed * Time.deltaTime, 0.0f);
             Vector3 forward = transform.TransformDirection(Vector3.forward);
             float currSpeed = speed * Input.GetAxis("Vertical");
             // SimpleMove takes units per second and applies gravity itself.

@@ -22,7 +22,7 @@ public class Tests
         var player = new GameObject();
         player.AddComponent<CharacterController>();
         var controller = player.AddComponent<PlayerController>();
-        (controller.speed, controller.rotateSpeed, controller.flowchart) = (2, 90, flowchart);
+        (controller.speed, controller.rotateSpeed, controller.flowchart) = (2, 180, flowchart);
         player.SendMessage("Start");
         return player;
     }
@@ -76,11 +76,11 @@ public class Tests
     public void UpdateTurnsThenWalksAlongTheFacing()
     {
         var player = Player("Cafe");
-        Input.axes["Horizontal"] = Input.axes["Vertical"] = Time.deltaTime = 1;
+        (Input.axes["Horizontal"], Input.axes["Vertical"], Time.deltaTime) = (1, 1, 0.5f);
         player.SendMessage("Update");
         flowchart.SetBooleanVariable("disableClicks", true);
         player.SendMessage("Update");
-        Assert.Equal((90f, 2f), (player.transform.rotation.y, player.transform.position.x));
+        Assert.Equal((90f, 1f), (player.transform.rotation.y, player.transform.position.x));
     }
 
     [Fact]
