@@ -1,7 +1,5 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Fungus;
-using UnityEngine.AI;
 
 public class ClickableObject : MonoBehaviour
 {

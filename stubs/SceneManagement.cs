@@ -11,7 +11,3 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() => active;
     }
 }
-
-namespace UnityEngine.AI
-{
-}
